@@ -145,7 +145,7 @@ public class MainMenu : MonoBehaviour {
         if (PlayerPrefs.GetInt("UnlockAllLevels") >= 1)
         {
             UnlockAllLevels.SetActive(false);
-            isFirstGarageEntered = true;
+            isFirstLevelsEntered = true;
         }
         if(PlayerPrefs.GetInt("Spacial") >= 1)
         {
@@ -239,15 +239,9 @@ public class MainMenu : MonoBehaviour {
 
         }
 
-        // Runs every frame: the name fields are rewritten straight from PlayerPrefs, so a missing
-        // name shows empty text here even though Start set "Welcome Guest".
-        UserName = "Welcome Guest";
         
             profileIMG.sprite = profileSP;
         profileIMG2.sprite = profileSP;
-        HomeusernameTxt.text = PlayerPrefs.GetString("name");
-
-        GaragusernameTxt.text = PlayerPrefs.GetString("name");
         // Two-digit padding for displayed numbers 1 to 9: stored id 8 shows "Level 09", and id 9
         // shows "Level 10".
         if (PlayerPrefs.GetInt("ArrivalLevelID") < 9)

@@ -35,6 +35,7 @@ public class SoundController : MonoBehaviour {
 
     public void playOnCheckPointSound()
 	{
+		swithAudioSources(CheckPointSound);
 	}
 
 	public void PlayStartEngineSound()
