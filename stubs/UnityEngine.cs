@@ -165,10 +165,6 @@ namespace UnityEngine
             return Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public class GameObject : Object
