@@ -30,7 +30,7 @@ public class TimerShow : MonoBehaviour
             {
                 if (minutes > 0)
                 {
-                    seconds = 59;
+                    seconds += 60 - Time.deltaTime;
                     minutes--;
                 }
                 else
@@ -38,7 +38,7 @@ public class TimerShow : MonoBehaviour
                     seconds = 0;
                     minutes = 0;
                 }
-                _text.text = string.Format("{0:00}:{1:00}", minutes, seconds);
+                _text.text = string.Format("{0:00}:{1:00}", minutes, (int)seconds);
                 _text2.text = string.Format(":{0:00}", Mathf.Abs(miliseconds));
             }
             else
@@ -75,7 +75,7 @@ public class TimerShow : MonoBehaviour
                 {
                     ss1 = Mathf.FloorToInt(miliseconds).ToString();
                 }
-                _text.text = string.Format("{0:00}:{1:00}", minutes, seconds);
+                _text.text = string.Format("{0:00}:{1:00}", minutes, (int)seconds);
                 _text2.text = string.Format(":{0:00}", Mathf.Abs(miliseconds));
             }
 

@@ -37,6 +37,12 @@ public class PlayTests : GameTest
         LevelManager.StaticInstance.isReadytoGo = true;
         Host.Do("wait 2");
         Assert.Equal("01:57", timer._text.text);
+        timer.seconds = 59;
+        Host.Do("wait 0.3");
+        Assert.Equal("01:58", timer._text.text);
+        timer.seconds = 0.01f;
+        Host.Do("wait 0.5");
+        Assert.Equal("00:59", timer._text.text);
 
         timer.minutes = 0;
         timer.seconds = 1;
