@@ -44,37 +44,6 @@ public class TimerShow : MonoBehaviour
             else
             {
                 seconds -= Time.deltaTime;
-
-                string m1;
-                if (minutes < 10)
-                {
-                     m1 = "0" + minutes.ToString();
-                }
-                else
-                {
-                     m1 = minutes.ToString();
-                }
-
-
-                string s1;
-                if (seconds < 10)
-                {
-                     s1 = "0" + Mathf.FloorToInt(seconds).ToString();
-                }
-                else
-                {
-                    s1 = Mathf.FloorToInt(seconds).ToString();
-                }
-
-                string ss1;
-                if (miliseconds < 10)
-                {
-                    ss1 = "0" + Mathf.FloorToInt(miliseconds).ToString();
-                }
-                else
-                {
-                    ss1 = Mathf.FloorToInt(miliseconds).ToString();
-                }
                 _text.text = string.Format("{0:00}:{1:00}", minutes, (int)seconds);
                 _text2.text = string.Format(":{0:00}", Mathf.Abs(miliseconds));
             }
