@@ -23,39 +23,39 @@ public class SoundController : MonoBehaviour {
     public void PlayButtonClickSound()
     {
         audioSources[0].Stop();
-        swithAudioSources(BtnSound);      
+        PlayClip(BtnSound);      
     }
     public void playBackSound()
     {
         audioSources[0].Stop();
-        swithAudioSources(BackSound);  
+        PlayClip(BackSound);  
     }
 
 	public AudioSource[] audioSources;
 
     public void playOnCheckPointSound()
 	{
-		swithAudioSources(CheckPointSound);
+		PlayClip(CheckPointSound);
 	}
 
 	public void PlayStartEngineSound()
 	{
-		swithAudioSources(EngineSound);
+		PlayClip(EngineSound);
 	}
     public void PlayLevlComptSound()
     {
-		swithAudioSources(LevComptSound);
+		PlayClip(LevComptSound);
     }
 	public void PlayHornSound()
 	{
-		swithAudioSources(HornSound);
+		PlayClip(HornSound);
 	}
 	public void PlayStarsSound()
 	{
-		swithAudioSources(BtnSound);
+		PlayClip(BtnSound);
 	}
 
-	void swithAudioSources(AudioClip clip)
+	void PlayClip(AudioClip clip)
 	{
 		if (!AudioListener.pause)
 		{		
