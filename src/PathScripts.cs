@@ -27,10 +27,10 @@ public class PathScripts : MonoBehaviour
             Gizmos.color = Color.blue;
         }
 
-            Transform[] path1 = transform.GetComponentsInChildren<Transform>();
-        path = new Transform[path1.Length - 1];
+            Transform[] children = transform.GetComponentsInChildren<Transform>();
+        path = new Transform[children.Length - 1];
         int index = 0;
-        foreach (Transform t in path1)
+        foreach (Transform t in children)
         {
             if(t!=this.transform)
             {
