@@ -89,7 +89,7 @@ public class LevelSelect : MonoBehaviour
                 sec = "0" + Mathf.Floor(second).ToString();
             }
 
-            ArrivalbestTime[i].text = (min + ":" + sec).ToString();
+            ArrivalbestTime[i].text = min + ":" + sec;
         }
     }
     /// <summary>
@@ -146,7 +146,7 @@ public class LevelSelect : MonoBehaviour
                 sec = "0" + Mathf.Floor(second).ToString();
             }
 
-            ArrivalbestTime[i].text = (min + ":" + sec).ToString();
+            ArrivalbestTime[i].text = min + ":" + sec;
         }
     }
     public void ContinueMenu()
