@@ -110,7 +110,7 @@ public class MainMenu : MonoBehaviour {
 		
         Time.timeScale = 1;
         // Coming back from the play scene with "pauseback" set goes straight to the level page
-        // instead of home; the flag is reset on both paths.
+        // instead of home; isFromPlayMenu is reset on both paths, "pauseback" only on the way home.
         if (PlayerPrefs.GetInt("pauseback") == 1 && LevelManager.isFromPlayMenu)
         {
             ModetoLevelMenu();
@@ -394,7 +394,7 @@ public class MainMenu : MonoBehaviour {
   
 
     /// <summary>
-    /// Values are referenced by name in the code shown; "Arrivial" is the name used elsewhere.
+    /// The menu page that is open, or the game mode that was chosen.
     /// </summary>
     public enum MenuMode
     {
